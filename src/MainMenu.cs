@@ -122,6 +122,7 @@ public class MainMenu : MonoBehaviour {
 
     public void ExitGame()
     {
+        Application.Quit();
     }
 
     // Update is called once per frame

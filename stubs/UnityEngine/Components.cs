@@ -1,0 +1,121 @@
+// Stand-in for Unity's camera, rendering, animation, audio and immediate-mode GUI: plain components
+// that keep their state; what would be seen or heard goes to the EngineHost log.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    // A perspective view from the camera's position along +z; z of a screen point is the distance in front.
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+
+        public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
+
+        public float aspect => (float)Screen.width / Screen.height;
+
+        float HalfHeight(float distance) => distance * (float)Math.Tan(fieldOfView * Math.PI / 360.0);
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 eye = transform.position;
+            float distance = position.z - eye.z, half = HalfHeight(distance);
+            return new Vector3(Screen.width * 0.5f * (1f + (position.x - eye.x) / (half * aspect)),
+                Screen.height * 0.5f * (1f + (position.y - eye.y) / half), distance);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Vector3 eye = transform.position;
+            float half = HalfHeight(position.z);
+            return new Vector3(eye.x + (position.x * 2f / Screen.width - 1f) * half * aspect,
+                eye.y + (position.y * 2f / Screen.height - 1f) * half, eye.z + position.z);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        public int sortingOrder;
+
+        // Seen when its position projects onto the main camera's screen.
+        public bool isVisible
+        {
+            get
+            {
+                Camera camera = Camera.main;
+                if (camera is null)
+                {
+                    return false;
+                }
+                Vector3 point = camera.WorldToScreenPoint(transform.position);
+                return point.z > 0f && point.x >= 0f && point.x <= Screen.width && point.y >= 0f && point.y <= Screen.height;
+            }
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        public string state;
+        public readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+
+        public void Play(string stateName) => state = stateName;
+        public void SetLayerWeight(int layerIndex, float weight) => layerWeights[layerIndex] = weight;
+    }
+
+    public class AudioClip : Object
+    {
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool isPlaying { get; private set; }
+
+        public void PlayOneShot(AudioClip clip) => EngineHost.Write("sound " + clip?.name + " on " + name);
+
+        public void Play()
+        {
+            if (!isPlaying)
+            {
+                EngineHost.Write("play " + clip?.name + " on " + name);
+            }
+            isPlaying = true;
+        }
+
+        public void Pause() => Halt("pause");
+        public void Stop() => Halt("stop");
+
+        void Halt(string what)
+        {
+            if (isPlaying)
+            {
+                EngineHost.Write(what + " " + clip?.name + " on " + name);
+            }
+            isPlaying = false;
+        }
+    }
+
+    public class Canvas : Behaviour
+    {
+        public Camera worldCamera;
+    }
+
+    public class GUIStyleState
+    {
+        public Color textColor;
+    }
+
+    public class GUIStyle
+    {
+        public GUIStyleState normal = new GUIStyleState();
+    }
+
+    public static class GUI
+    {
+        public static void Label(Rect position, string text, GUIStyle style) => EngineHost.Write("GUI label: " + text);
+    }
+}
