@@ -18,7 +18,7 @@ public class working_AI : MonoBehaviour {
 			if(this.gameObject.transform.position.y <= aiPosY)
 			{
 				transform.position = new Vector3(this.gameObject.transform.position.x, aiPosY, this.gameObject.transform.position.z);
-				aiVelY = 5;
+				aiVelY = 3;
 			}
 		}
 	}

@@ -162,6 +162,7 @@ namespace UnityEngine
         }
 
         public Transform root => parentTransform is null ? this : parentTransform.root;
+        public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
 
         public void Translate(Vector3 translation) => position += translation;
         public void Rotate(Vector3 eulers) => rotation = Quaternion.Euler(rotation.eulerAngles + eulers);
