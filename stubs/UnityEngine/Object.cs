@@ -76,6 +76,8 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) =>
             EngineHost.objects.FirstOrDefault(o => o.tag == tag && o.inScene && o.activeInHierarchy);
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
+        public static GameObject Find(string name) =>
+            EngineHost.objects.FirstOrDefault(o => o.name == name && o.inScene && o.activeInHierarchy);
 
         // Calls the named method on every script of this object (the host fires animation events with it).
         public void SendMessage(string methodName)
