@@ -239,7 +239,7 @@ public static class Scenes
         car.GetComponent<AutoAI>().blood2 = blood;
         car.GetComponent<AutoAI>().explosions = Explosions(car);
         car.GetComponent<AutoPick>().sounds = new[] { Asset<AudioClip>("horn"), Asset<AudioClip>("brakes") };
-        Feet(Make("bumper", "Untagged", 0.5f, 0f, car.transform, typeof(AutoColliders)), true);
+        Feet(Make("bumper", "Untagged", 0.6f, 0f, car.transform, typeof(AutoColliders)), true);
         GameObject bus = Prefab("autobus", "Untagged", typeof(Renderer), typeof(Animator), typeof(Rigidbody2D), typeof(AutobusAI));
         Feet(bus, true).size = new Vector2(1.2f, 0.4f);
         bus.GetComponent<AutobusAI>().boss = true;

@@ -248,7 +248,8 @@ namespace UnityEngine
             root.active = true;
             foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
             {
-                for (Type type = pair.Key.GetType(); type != typeof(MonoBehaviour) && type != typeof(Object); type = type.BaseType)
+                // MonoBehaviour's own fields are the copy's lifecycle, which starts anew.
+                for (Type type = pair.Key.GetType(); type != typeof(Object); type = type.BaseType == typeof(MonoBehaviour) ? typeof(Behaviour) : type.BaseType)
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
