@@ -161,9 +161,10 @@ public class RuleTests : Stage
     {
         Game();
         GameObject car = Scenes.Spawn("car", -3f, -2.5f);
+        // The bumper (AutoColliders) and the body (AutoAI) each take a life.
         foreach (string state in new[] { "auto_destroy_one", "auto_destroy_two", "auto_destroy_three" })
         {
-            Scenes.Spawn("concrete block2", car.transform.Find("bumper").position.x, -2.5f);
+            Scenes.Spawn("concrete block2", state == "auto_destroy_two" ? car.transform.position.x - 0.1f : car.transform.Find("bumper").position.x, -2.5f);
             Assert.True(RunUntil(() => car.GetComponent<Animator>().state == state));
         }
         Run(0.1f);

@@ -120,7 +120,7 @@ public class WorldTests : Stage
     public void MeatLandsAndDebrisFarBehindIsRemoved()
     {
         Game();
-        GameObject meat = Scenes.Spawn("meat1", 1f, -3f);
+        GameObject meat = Scenes.Spawn("meat1", 2f, -3f);
         GameObject far = Scenes.Spawn("coin", -9.5f, -3f);
         GameObject near = Scenes.Spawn("puddle", -5f, -3f);
         GameObject farPuddle = Scenes.Spawn("puddle", -9.5f, -3f);
@@ -128,6 +128,7 @@ public class WorldTests : Stage
         float landed = meat.transform.position.y;
         Run(0.2f);
 
+        Assert.True(meat);
         Assert.Equal(landed, meat.transform.position.y);
         Assert.False(far);
         Assert.False(farPuddle);
