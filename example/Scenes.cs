@@ -170,11 +170,10 @@ public static class Scenes
         Player.Gosha_max_speed = 4f;
         Player.mainPos = mainPos;
         Player.layerMask = 1;
-        Player.shadow1 = Make("shadow1", "Untagged", 0f, -3.6f, gosha.transform, typeof(Renderer));
-        Player.shadow2 = Make("shadow2", "Untagged", 0f, -3.6f, gosha.transform, typeof(Renderer));
-        Player.shadow3 = Make("shadow3", "Untagged", 0f, -3.6f, gosha.transform, typeof(Renderer));
-        Player.shadow2.SetActive(false);
-        Player.shadow3.SetActive(false);
+        GameObject[] shadows = Shadows(gosha.transform);
+        Player.shadow1 = shadows[0];
+        Player.shadow2 = shadows[1];
+        Player.shadow3 = shadows[2];
         Player.Infected = Make("Infected", "Untagged", 0f, -3.3f, gosha.transform, typeof(Infected)).AddComponent<CircleCollider2D>();
         Player.Infected.isTrigger = true;
         Player.KatokSound = Make("KatokSound", "Untagged", 0f, 0f, gosha.transform, typeof(AudioSource));
@@ -273,12 +272,22 @@ public static class Scenes
         AI ai = human.GetComponent<AI>();
         ai.blood2 = Prefabs["blood"];
         ai.layerMask = 1;
-        ai.shadow1 = Make("shadow1", "Untagged", 0f, -0.3f, human.transform, typeof(Renderer));
-        ai.shadow2 = Make("shadow2", "Untagged", 0f, -0.3f, human.transform, typeof(Renderer));
-        ai.shadow3 = Make("shadow3", "Untagged", 0f, -0.3f, human.transform, typeof(Renderer));
-        ai.shadow1.SetActive(false);
-        ai.shadow2.SetActive(false);
-        ai.shadow3.SetActive(false);
+        GameObject[] shadows = Shadows(human.transform);
+        ai.shadow1 = shadows[0];
+        ai.shadow2 = shadows[1];
+        ai.shadow3 = shadows[2];
         return human;
+    }
+
+    // Shadows lie at the feet, hidden until the scripts show the one they want.
+    static GameObject[] Shadows(Transform owner)
+    {
+        GameObject[] shadows = new GameObject[3];
+        for (int i = 0; i < shadows.Length; i++)
+        {
+            shadows[i] = Make("shadow" + (i + 1), "Untagged", owner.position.x, owner.position.y - 0.3f, owner, typeof(Renderer));
+            shadows[i].SetActive(false);
+        }
+        return shadows;
     }
 }
