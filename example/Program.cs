@@ -64,6 +64,8 @@ foreach (string button in new[] { "Settings", "Sound", "Sound", "Play" })
 string[] road = { "Gray_Man", "coin", "Girl01", "acid", "Babka", "coin", "conus", "Lawyer", "concrete block2", "Thick01", "products", "Policay", "working01", "coin", "bump up", "ramp", "acid", "Gray_Man" };
 Player_Control player = Scenes.Player;
 Level_Manager manager = Scenes.Manager;
+KeyCode[] keys = { KeyCode.M, KeyCode.B, KeyCode.N, KeyCode.V, KeyCode.V };
+int[] at = { 20, 25, 35, 42, 46 };
 int dead = -1;
 for (int frame = 1; frame <= 60 * 60 && (dead < 0 || frame - dead < 120); frame++)
 {
@@ -94,8 +96,6 @@ for (int frame = 1; frame <= 60 * 60 && (dead < 0 || frame - dead < 120); frame+
     {
         Input.touchesFed.Add(TouchAt(-2f, -4.6f, TouchPhase.Began));
     }
-    KeyCode[] keys = { KeyCode.M, KeyCode.B, KeyCode.N, KeyCode.V, KeyCode.V };
-    int[] at = { 20, 25, 35, 42, 46 };
     for (int k = 0; k < keys.Length; k++)
     {
         if (frame == at[k] * 60)

@@ -63,15 +63,16 @@ namespace UnityEngine
             Social.Active = new GameCenterPlatform();
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
+        // The components of type T on the scene's active objects.
+        internal static List<T> Live<T>() =>
+            objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
         static bool Ticks(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime * Time.timeScale;
-            List<MonoBehaviour> all = Behaviours().ToList();
+            List<MonoBehaviour> all = Live<MonoBehaviour>();
             foreach (MonoBehaviour b in all.Where(b => !b.awoken))
             {
                 b.awoken = true;
@@ -102,12 +103,12 @@ namespace UnityEngine
                 }
             }
             Resume(false);
-            foreach (Rigidbody2D body in objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in Live<Rigidbody2D>())
             {
                 body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             }
             Triggers();
-            foreach (MonoBehaviour b in Behaviours().ToList())
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
             {
                 if (Ticks(b) && b.started)
                 {
@@ -152,8 +153,8 @@ namespace UnityEngine
         // and one of the two has a Rigidbody2D on it or on a parent.
         static void Triggers()
         {
-            List<Collider2D> colliders = objects.Where(o => o.inScene && o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            List<Collider2D> colliders = Live<Collider2D>().FindAll(c => c.enabled);
+            List<Rigidbody2D> bodies = colliders.ConvertAll(c => c.body);
             HashSet<(int, int)> now = new HashSet<(int, int)>();
             List<(Collider2D, Collider2D)> entered = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -161,7 +162,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D bodyA = a.body, bodyB = b.body;
+                    Rigidbody2D bodyA = bodies[i], bodyB = bodies[j];
                     if (!(a.isTrigger || b.isTrigger) || (bodyA is null && bodyB is null) || bodyA == bodyB || !a.Overlaps(b))
                     {
                         continue;
@@ -177,8 +178,8 @@ namespace UnityEngine
             touching = now;
             foreach ((Collider2D a, Collider2D b) in entered)
             {
-                a.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Send(s, "OnTriggerEnter2D", b));
-                b.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => Send(s, "OnTriggerEnter2D", a));
+                a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                b.gameObject.SendMessage("OnTriggerEnter2D", a);
             }
         }
 

@@ -79,12 +79,13 @@ namespace UnityEngine
         public static GameObject Find(string name) =>
             EngineHost.objects.FirstOrDefault(o => o.name == name && o.inScene && o.activeInHierarchy);
 
-        // Calls the named method on every script of this object (the host fires animation events with it).
-        public void SendMessage(string methodName)
+        // Calls the named method on every script of this object, disabled ones too (the host fires animation
+        // events with it; the engine sends trigger messages with it).
+        public void SendMessage(string methodName, object value = null)
         {
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
             {
-                EngineHost.Send(behaviour, methodName);
+                EngineHost.Send(behaviour, methodName, value);
             }
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's 2D physics: box and circle colliders, rigidbodies moved by their velocity,
 // and raycasts returning the nearest hit. Triggers are sent by EngineHost.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -120,8 +119,7 @@ namespace UnityEngine
             Vector2 unit = length > 0f ? direction * (1f / length) : Vector2.zero;
             RaycastHit2D nearest = new RaycastHit2D();
             float best = float.PositiveInfinity;
-            foreach (Collider2D collider in EngineHost.objects.Where(o => o.inScene && o.activeInHierarchy && (layerMask & (1 << o.layer)) != 0)
-                .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled))
+            foreach (Collider2D collider in EngineHost.Live<Collider2D>().FindAll(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 float? t = collider.Cast(origin, unit, length > 0f ? distance : 0f);
                 if (t < best)
