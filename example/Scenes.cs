@@ -234,6 +234,7 @@ public static class Scenes
 
         GameObject car = Prefab("car", "Auto", typeof(Renderer), typeof(Animator), typeof(AudioSource), typeof(Rigidbody2D), typeof(AutoAI), typeof(AutoPick));
         Feet(car, true);
+        car.GetComponent<Renderer>().size = new Vector2(1.6f, 0.8f);
         car.GetComponent<AutoAI>().Speed = 3f;
         car.GetComponent<AutoAI>().blood2 = blood;
         car.GetComponent<AutoAI>().explosions = Explosions(car);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GooglePlayGames;
 
 public abstract class GamecenterProxy {
 
@@ -32,7 +33,7 @@ public abstract class GamecenterProxy {
 	{
 		if (_logged)
 		{
-			Social.ShowLeaderboardUI();
+			PlayGamesPlatform.Instance.ShowLeaderboardUI(_leaderboardId);
 		}
 		else
 		{

@@ -391,7 +391,7 @@ public class Player_Control : MonoBehaviour {
 							transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, point.y, transform.position.z), Time.deltaTime * 3);
 						}
 						if (jump){
-							PosY = Mathf.Lerp(transform.position.y, point.y, 0.1f);
+							PosY = Mathf.Lerp(PosY, point.y, 0.1f);
 						}
 					}
 				}

@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in: activating it makes it the social platform; its sign-in
-// is the engine stand-in's local user.
+// is the engine stand-in's local user; a leaderboard shown is logged with its id.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -12,13 +12,15 @@ namespace GooglePlayGames
 
         public ILocalUser localUser { get; } = new LocalUser("Play Games");
 
-        public void ShowLeaderboardUI() => EngineHost.Write("leaderboards shown on Play Games");
+        public static PlayGamesPlatform Instance { get; private set; }
+
+        public void ShowLeaderboardUI(string leaderboardId) => EngineHost.Write("leaderboard shown on Play Games: " + leaderboardId);
 
         public static PlayGamesPlatform Activate()
         {
-            PlayGamesPlatform platform = new PlayGamesPlatform();
-            Social.Active = platform;
-            return platform;
+            Instance = new PlayGamesPlatform();
+            Social.Active = Instance;
+            return Instance;
         }
     }
 }

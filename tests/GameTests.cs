@@ -159,6 +159,7 @@ public class GameTests : Stage
     {
         Game();
         float line = Player.transform.position.y;
+        Touch(line, TouchPhase.Stationary);
         Ahead("ramp", 0.3f);
         Assert.True(RunUntil(() => Player.jump));
         Assert.Equal(1, Manager.colTramplin);

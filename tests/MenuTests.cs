@@ -147,6 +147,13 @@ public class MenuTests : Stage
 
         Scenes.Buttons["FreeCoins"].onClick.Invoke();
         Assert.False(Scenes.Buttons["VideoAd"].gameObject.activeSelf);
+
+        Scenes.Buttons["FreeCoins"].onClick.Invoke();
+        Scenes.Buttons["FreeCoins"].gameObject.SetActive(false);
+        Run(0f);
+        Scenes.Buttons["FreeCoins"].gameObject.SetActive(true);
+        Run(0f);
+        Assert.False(Scenes.Buttons["VideoAd"].gameObject.activeSelf);
     }
 
     [Fact]

@@ -132,6 +132,7 @@ public class RuleTests : Stage
             Run(0f);
         }
         Assert.False(Player);
+        Assert.Equal("DEAD!", Player.LifeGosha.text);
         Assert.NotNull(GameObject.Find("blood(Clone)"));
     }
 

@@ -16,11 +16,11 @@ public class ServiceTests : Stage
         Assert.IsType<PlayGamesPlatform>(Social.Active);
 
         proxy.showLeaderboard();
-        Assert.Equal(new[] { "signed in: local user on Play Games", "leaderboards shown on Play Games" }, EngineHost.Log);
+        Assert.Equal(new[] { "signed in: local user on Play Games", "leaderboard shown on Play Games: LEADERBOARD_ID_PLACEHOLDER" }, EngineHost.Log);
 
         proxy.showLeaderboard();
         Assert.Single(EngineHost.Log.FindAll(l => l.StartsWith("signed in")));
-        Assert.Equal(2, EngineHost.Log.FindAll(l => l.StartsWith("leaderboards shown")).Count);
+        Assert.Equal(2, EngineHost.Log.FindAll(l => l.StartsWith("leaderboard shown")).Count);
     }
 
     [Fact]

@@ -55,6 +55,7 @@ public class WorldTests : Stage
         Assert.True(car.Speed > speed);
         Assert.NotNull(GameObject.Find("blood(Clone)"));
         Assert.True(RunUntil(() => car.transform.position.x > Player.transform.position.x));
+        Assert.True(RunUntil(() => !car));
         Assert.True(Player.enabled);
     }
 
@@ -141,7 +142,7 @@ public class WorldTests : Stage
         Game();
         Scenes.Spawn("Girl01", 2f, -3f);
         Scenes.Spawn("Lawyer", 2f, -3.8f);
-        Scenes.Spawn("car", -8f, -2.5f);
+        Scenes.Spawn("car", -8f, -2.5f).GetComponent<AutoPick>().timerAutoPick = 0f;
 
         Run(9.5f);
 

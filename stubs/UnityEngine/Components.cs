@@ -36,8 +36,10 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public int sortingOrder;
+        // The size of what it draws, centred on its position.
+        public Vector2 size;
 
-        // Seen when its position projects onto the main camera's screen.
+        // Seen while any part of what it draws projects onto the main camera's screen.
         public bool isVisible
         {
             get
@@ -47,8 +49,9 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                Vector3 point = camera.WorldToScreenPoint(transform.position);
-                return point.z > 0f && point.x >= 0f && point.x <= Screen.width && point.y >= 0f && point.y <= Screen.height;
+                Vector3 low = camera.WorldToScreenPoint(transform.position - (Vector3)(size * 0.5f));
+                Vector3 high = camera.WorldToScreenPoint(transform.position + (Vector3)(size * 0.5f));
+                return low.z > 0f && high.x >= 0f && low.x <= Screen.width && high.y >= 0f && low.y <= Screen.height;
             }
         }
     }

@@ -78,6 +78,11 @@ namespace UnityEngine
                 b.awoken = true;
                 Send(b, "Awake");
             }
+            // Behaviours of inactive objects get OnEnable again once their objects are active.
+            foreach (GameObject o in objects.Where(o => o.inScene && !o.activeInHierarchy))
+            {
+                o.components.OfType<MonoBehaviour>().ToList().ForEach(b => b.onEnabled = false);
+            }
             foreach (MonoBehaviour b in all)
             {
                 if (!Ticks(b))
@@ -108,14 +113,7 @@ namespace UnityEngine
                 body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             }
             Triggers();
-            foreach (MonoBehaviour b in Live<MonoBehaviour>())
-            {
-                if (Ticks(b) && b.started)
-                {
-                    Send(b, "OnGUI");
-                }
-            }
-            Resume(true);
+            // What was destroyed this frame is gone before OnGUI.
             foreach (Object obj in destroyQueue.ToList())
             {
                 if (obj is GameObject gameObject)
@@ -129,6 +127,14 @@ namespace UnityEngine
                 }
             }
             destroyQueue.Clear();
+            foreach (MonoBehaviour b in Live<MonoBehaviour>())
+            {
+                if (Ticks(b) && b.started)
+                {
+                    Send(b, "OnGUI");
+                }
+            }
+            Resume(true);
             Input.keysFed.Clear();
             Frames++;
             if (sceneToLoad is int index)

@@ -15,7 +15,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ISocialPlatform
     {
         ILocalUser localUser { get; }
-        void ShowLeaderboardUI();
     }
 
     public class LocalUser : ILocalUser
@@ -41,8 +40,6 @@ namespace UnityEngine.SocialPlatforms.GameCenter
     {
         public ILocalUser localUser { get; } = new LocalUser("Game Center");
 
-        public void ShowLeaderboardUI() => EngineHost.Write("leaderboards shown on Game Center");
-
         public static void ShowLeaderboardUI(string leaderboardID, TimeScope timeScope) =>
             EngineHost.Write("leaderboard shown on Game Center: " + leaderboardID + " " + timeScope);
 
@@ -61,7 +58,5 @@ namespace UnityEngine
         public static ISocialPlatform Active { get; set; } = new GameCenterPlatform();
 
         public static ILocalUser localUser => Active.localUser;
-
-        public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
     }
 }
