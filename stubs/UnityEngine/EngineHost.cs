@@ -63,6 +63,10 @@ namespace UnityEngine
             Social.Active = new GameCenterPlatform();
         }
 
+        // The components of type T on the scene's objects, inactive ones included.
+        internal static List<T> InScene<T>() =>
+            objects.Where(o => o.inScene).SelectMany(o => o.components.OfType<T>()).ToList();
+
         // The components of type T on the scene's active objects.
         internal static List<T> Live<T>() =>
             objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
@@ -78,22 +82,15 @@ namespace UnityEngine
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            // Behaviours of inactive objects get OnEnable again once their objects are active.
-            foreach (GameObject o in objects.Where(o => o.inScene && !o.activeInHierarchy))
+            // A behaviour that does not tick, on an inactive object too, gets OnEnable again once it does.
+            foreach (MonoBehaviour b in InScene<MonoBehaviour>().Where(b => !Ticks(b)))
             {
-                o.components.OfType<MonoBehaviour>().ToList().ForEach(b => b.onEnabled = false);
+                b.onEnabled = false;
             }
-            foreach (MonoBehaviour b in all)
+            foreach (MonoBehaviour b in all.Where(b => Ticks(b) && !b.onEnabled))
             {
-                if (!Ticks(b))
-                {
-                    b.onEnabled = false;
-                }
-                else if (!b.onEnabled)
-                {
-                    b.onEnabled = true;
-                    Send(b, "OnEnable");
-                }
+                b.onEnabled = true;
+                Send(b, "OnEnable");
             }
             foreach (MonoBehaviour b in all.Where(b => Ticks(b) && !b.started))
             {
@@ -386,7 +383,7 @@ namespace UnityEngine
         public static void Quit()
         {
             EngineHost.Write("application quit");
-            foreach (MonoBehaviour behaviour in EngineHost.objects.Where(o => o.inScene).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour behaviour in EngineHost.InScene<MonoBehaviour>())
             {
                 EngineHost.Send(behaviour, "OnApplicationQuit");
             }
