@@ -169,7 +169,7 @@ public static class Scenes
         Player.Gosha_speed = Player.Gosha_min_speed = 2f;
         Player.Gosha_max_speed = 4f;
         Player.mainPos = mainPos;
-        Player.layerMask = 1;
+        Player.layerMask = 1 << UILayer;
         GameObject[] shadows = Shadows(gosha.transform);
         Player.shadow1 = shadows[0];
         Player.shadow2 = shadows[1];
@@ -272,7 +272,7 @@ public static class Scenes
         Feet(human, false);
         AI ai = human.GetComponent<AI>();
         ai.blood2 = Prefabs["blood"];
-        ai.layerMask = 1;
+        ai.layerMask = 1 << UILayer;
         GameObject[] shadows = Shadows(human.transform);
         ai.shadow1 = shadows[0];
         ai.shadow2 = shadows[1];

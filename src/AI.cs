@@ -34,6 +34,7 @@ public class AI : MonoBehaviour {
 	}
 
 	void Start () {
+		layerMask = ~layerMask;
 		if(GameObject.FindWithTag("Player")!=null)
 		{
 			Gosha = GameObject.FindWithTag("Player");
@@ -54,7 +55,7 @@ public class AI : MonoBehaviour {
 			}
 
 			aiPosY = this.gameObject.transform.position.y;
-			zombie_type=Random.Range(0,2);
+			zombie_type=Random.Range(0,3);
 			posY = transform.position.y;
 		}
 
@@ -148,7 +149,6 @@ public class AI : MonoBehaviour {
 			}
 		}
 
-		layerMask = ~layerMask;
 		RaycastHit2D hit = Physics2D.Raycast(new Vector3(transform.position.x+0.3f,transform.position.y-0.3f,transform.position.z), Vector3.right, 0.5f, layerMask);
 		if(hit.collider!=null && hit.collider.gameObject.tag=="Block" && this.gameObject.name == "Girl01(Clone)")
 		{
@@ -222,7 +222,7 @@ public class AI : MonoBehaviour {
 				if(zombie_type == 2)
 				{
 					posY-=0.05f*Time.deltaTime;
-					transform.position = new Vector3(transform.position.x * (Speed+1) * Time.deltaTime, aiPosY, transform.position.z);
+					transform.position = new Vector3(transform.position.x + (Speed+1) * Time.deltaTime, posY, transform.position.z);
 				}
 			}
 			else

@@ -99,7 +99,8 @@ public class AutoAI : MonoBehaviour
 
 			if(!coll.transform.gameObject.GetComponent<Player_Control>().deadRink && !coll.transform.gameObject.GetComponent<Player_Control>().Gosha_Hulk && !coll.transform.gameObject.GetComponent<Player_Control>().timeImmortal)
 			{
-				coll.transform.gameObject.GetComponent<AudioSource>().PlayOneShot(coll.transform.gameObject.GetComponent<Player_Control>().death_zombie[UnityEngine.Random.Range(0,3)]);
+				if(GameObject.FindWithTag("Manager").GetComponent<Level_Manager>().sound == 1)
+					coll.transform.gameObject.GetComponent<AudioSource>().PlayOneShot(coll.transform.gameObject.GetComponent<Player_Control>().death_zombie[UnityEngine.Random.Range(0,3)]);
 				coll.transform.gameObject.GetComponent<Player_Control>().LifeGosha.text="DEAD!";
 
 				coll.transform.gameObject.GetComponent<Player_Control>().shadow1.SetActive(false);

@@ -100,7 +100,8 @@ public class AutobusAI : MonoBehaviour {
 				}
 				else
 				{
-					coll.transform.gameObject.GetComponent<AudioSource>().PlayOneShot(coll.transform.gameObject.GetComponent<Player_Control>().death_zombie[UnityEngine.Random.Range(0,3)]);
+					if(GameObject.FindWithTag("Manager").GetComponent<Level_Manager>().sound == 1)
+						coll.transform.gameObject.GetComponent<AudioSource>().PlayOneShot(coll.transform.gameObject.GetComponent<Player_Control>().death_zombie[UnityEngine.Random.Range(0,3)]);
 					coll.transform.gameObject.GetComponent<Player_Control>().LifeGosha.text="DEAD!";
 
 					coll.transform.gameObject.GetComponent<Player_Control>().enabled=false;

@@ -58,7 +58,7 @@ public class BlockExplos : MonoBehaviour
                 {
                     step--;
                     i -= 0.3f;
-                    aiVelY = aiVelY;
+                    aiVelY = -aiVelY * i;
                 }
             }
             if (GameObject.FindWithTag("Player") != null)

@@ -48,7 +48,7 @@ public class BoomThick : MonoBehaviour
                 {
                     step--;
                     i -= 0.3f;
-                    aiVelY = aiVelY;
+                    aiVelY = -aiVelY * i;
                     gameObject.GetComponent<Animator>().Play("mjaso_boom");
                 }
             }

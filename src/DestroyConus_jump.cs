@@ -11,7 +11,7 @@ public class DestroyConus_jump : MonoBehaviour
     private int step;
     private float i;
     private float aiAccel = 0.2f;  // Ускорение взлета блока
-    private float rot = Random.Range(0.3f, 0.1f);  // Атрибут для вращения
+    private float rot;  // Атрибут для вращения
 
     /// <summary>
     /// Init.
@@ -25,6 +25,7 @@ public class DestroyConus_jump : MonoBehaviour
         tempY = transform.position.y;  // Такая же позиция по оси У
         step = 3;  // Полет блока Вверх/Вниз
         i = 1;  // Штраф с каждый взлетом блока уменьшается
+        rot = Random.Range(0.3f, 0.1f);
     }
 
     /// <summary>

@@ -11,7 +11,10 @@ public class Explosion : MonoBehaviour
     void Start()
     {
         gameObject.AddComponent<AudioSource>();
-        GetComponent<AudioSource>().PlayOneShot(GameObject.FindWithTag("Manager").GetComponent<Level_Manager>().FattyExplosion[Random.Range(0, 3)]);
+        if (GameObject.FindWithTag("Manager").GetComponent<Level_Manager>().sound == 1)
+        {
+            GetComponent<AudioSource>().PlayOneShot(GameObject.FindWithTag("Manager").GetComponent<Level_Manager>().FattyExplosion[Random.Range(0, 3)]);
+        }
     }
 
     /// <summary>

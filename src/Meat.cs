@@ -28,13 +28,13 @@ public class Meat : MonoBehaviour {
             transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + aiVelY * Time.deltaTime, gameObject.transform.position.z);
         }
 
-        // Each falling frame at or below landing height lowers step; at zero, vertical movement
-        // stops.
+        // Each landing lowers step and bounces the piece back up, slowed by i; at zero, vertical
+        // movement stops.
         if (transform.position.y <= tempY && aiVelY < 0f)
         {
             step--;
             i = i - 0.3f;
-            aiVelY = aiVelY;
+            aiVelY = -aiVelY * i;
         }
         if (GameObject.FindWithTag("Player") != null)
         {

@@ -126,7 +126,7 @@ public class Player_Control : MonoBehaviour {
 	
 	//Mass Injection
 	public void MassInject () {
-		if (Manager.GetComponent<Level_Manager>().colKislota > 0) {
+		if (Manager.GetComponent<Level_Manager>().colKislota > 0 && !massInfection) {
 			massInfection = !massInfection;
 			Manager.GetComponent<Level_Manager>().colKislota -= 1;
 		}
@@ -153,6 +153,8 @@ public class Player_Control : MonoBehaviour {
 	}
 	
 	void Start () {
+		//calc layermask then layer <--bump
+		layerMask = ~layerMask;
 		//Get players more money
 		moneyX2 = PlayerPrefs.GetInt("MoneyX2");
 		//Get animators
@@ -175,9 +177,6 @@ public class Player_Control : MonoBehaviour {
 	}
 	
 	void Update () {
-		//calc layermask then layer <--bump
-		layerMask = ~layerMask;
-		
 		//log ray of bump'''''''
 		RaycastHit2D hit = Physics2D.Raycast(new Vector3(this.transform.position.x + 0.3f, this.transform.position.y - 0.3f, this.transform.position.z), Vector3.right, 1f, layerMask);
 		
@@ -268,8 +267,10 @@ public class Player_Control : MonoBehaviour {
 		}
 		//Rink
 		if (deadRink == true) {
-			KatokSound.GetComponent<AudioSource>().clip = Manager.GetComponent<Level_Manager>().KatokSound;
-			KatokSound.GetComponent<AudioSource>().Play();
+			if (!KatokSound.GetComponent<AudioSource>().isPlaying) {
+				KatokSound.GetComponent<AudioSource>().clip = Manager.GetComponent<Level_Manager>().KatokSound;
+				KatokSound.GetComponent<AudioSource>().Play();
+			}
 			
 			if (rotate_camera < 5) {
 				rotate_camera += 3 * Time.deltaTime;
@@ -688,11 +689,11 @@ public class Player_Control : MonoBehaviour {
 		if (coll.transform.gameObject.tag == "Block") {
 			if (!deadRink && !timeImmortal && !Gosha_Hulk && !superAccelerator) {
 				if (Manager.GetComponent<Level_Manager>().sound == 1) {
-					GetComponent<AudioSource>().PlayOneShot(fatality);
 					//zombie sounds
 					if (!GetComponent<AudioSource>().isPlaying) {
 						GetComponent<AudioSource>().PlayOneShot(death_zombie[Random.Range(0, 3)]);
 					}
+					GetComponent<AudioSource>().PlayOneShot(fatality);
 				}
 				LifeGosha.text = "DEAD!";
 				shadow1.SetActive(false);
@@ -819,7 +820,7 @@ public class Player_Control : MonoBehaviour {
 		LifeGosha.text = "Life: " + Life.ToString();
 		Rink.text = "X: " + lifeRink.ToString() + " R";
 		
-		if (humA) {
+		if (humA && Event.current.type == EventType.Repaint) {
 			timeScoreA -= 1 * Time.deltaTime;
 			
 			Vector3 tempo;

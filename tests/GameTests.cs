@@ -112,7 +112,7 @@ public class GameTests : Stage
         Assert.Equal("X: " + Player.lifeRink + " R", Player.Rink.text);
         Assert.True(Camera.main.transform.localRotation.eulerAngles.z > 0f);
         Assert.True(Camera.main.fieldOfView < 17f);
-        Assert.True(Logged("play Katok on KatokSound"));
+        Assert.Single(EngineHost.Log, "play Katok on KatokSound");
     }
 
     [Fact]
@@ -225,11 +225,13 @@ public class GameTests : Stage
         Game();
         Assert.Equal("Life: 3", Player.LifeGosha.text);
         Assert.Equal("X: 3 R", Player.Rink.text);
+        Player.fatality.length = 1f;
         Ahead("concrete block2", 0.3f);
 
         Assert.True(RunUntil(() => !Player.enabled));
         Assert.Equal("DEAD!", Player.LifeGosha.text);
         Assert.NotNull(Player.GetComponent<GoshaDead>());
+        Assert.Contains(EngineHost.Log, line => line.StartsWith("sound death_zombie"));
 
         Assert.True(RunUntil(() => GameObject.Find("Dead(Clone)")));
         Assert.False(Player.gameObject.activeSelf);

@@ -67,6 +67,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        public float length;
     }
 
     public class Sprite : Object
@@ -76,17 +77,23 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
+        bool playing;
+        float oneShotsEnd;
 
-        public void PlayOneShot(AudioClip clip) => EngineHost.Write("sound " + clip?.name + " on " + name);
+        // A one-shot counts as playing while it lasts.
+        public bool isPlaying => playing || EngineHost.clock < oneShotsEnd;
 
+        public void PlayOneShot(AudioClip clip)
+        {
+            EngineHost.Write("sound " + clip?.name + " on " + name);
+            oneShotsEnd = Math.Max(oneShotsEnd, EngineHost.clock + (clip?.length ?? 0f));
+        }
+
+        // Starts the clip again from its beginning, playing or not.
         public void Play()
         {
-            if (!isPlaying)
-            {
-                EngineHost.Write("play " + clip?.name + " on " + name);
-            }
-            isPlaying = true;
+            EngineHost.Write("play " + clip?.name + " on " + name);
+            playing = true;
         }
 
         public void Pause() => Halt("pause");
@@ -94,11 +101,11 @@ namespace UnityEngine
 
         void Halt(string what)
         {
-            if (isPlaying)
+            if (playing)
             {
                 EngineHost.Write(what + " " + clip?.name + " on " + name);
             }
-            isPlaying = false;
+            playing = false;
         }
     }
 
@@ -115,6 +122,15 @@ namespace UnityEngine
     public class GUIStyle
     {
         public GUIStyleState normal = new GUIStyleState();
+    }
+
+    public enum EventType { Layout, Repaint }
+
+    // OnGUI runs once for each event of a frame: Layout, then Repaint.
+    public class Event
+    {
+        public static readonly Event current = new Event();
+        public EventType type;
     }
 
     public static class GUI

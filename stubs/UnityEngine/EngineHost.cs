@@ -22,6 +22,22 @@ namespace UnityEngine
         public static readonly List<string> Log = new List<string>();
         public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
         public static int Frames { get; private set; }
+        internal static float clock;
+        // Unity refuses Random in a MonoBehaviour constructor or field initializer.
+        internal static bool constructing;
+
+        internal static Component Create(Type type)
+        {
+            constructing = true;
+            try
+            {
+                return (Component)Activator.CreateInstance(type);
+            }
+            finally
+            {
+                constructing = false;
+            }
+        }
 
         public static void Write(string line) => Log.Add(line);
 
@@ -76,6 +92,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime * Time.timeScale;
+            clock += Time.deltaTime;
             List<MonoBehaviour> all = Live<MonoBehaviour>();
             foreach (MonoBehaviour b in all.Where(b => !b.awoken))
             {
@@ -124,11 +141,15 @@ namespace UnityEngine
                 }
             }
             destroyQueue.Clear();
-            foreach (MonoBehaviour b in Live<MonoBehaviour>())
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
             {
-                if (Ticks(b) && b.started)
+                Event.current.type = type;
+                foreach (MonoBehaviour b in Live<MonoBehaviour>())
                 {
-                    Send(b, "OnGUI");
+                    if (Ticks(b) && b.started)
+                    {
+                        Send(b, "OnGUI");
+                    }
                 }
             }
             Resume(true);
@@ -282,7 +303,7 @@ namespace UnityEngine
             map[original.transform] = copy.transform;
             foreach (Component component in original.components.Where(c => !(c is Transform)))
             {
-                map[component] = copy.Attach((Component)Activator.CreateInstance(component.GetType()));
+                map[component] = copy.Attach(Create(component.GetType()));
             }
             foreach (Transform child in original.transform.children.ToList())
             {
@@ -329,8 +350,12 @@ namespace UnityEngine
     {
         internal static System.Random generator = new System.Random(1);
 
-        public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
-        public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
+        static System.Random Generator => EngineHost.constructing
+            ? throw new InvalidOperationException("Range is not allowed in a MonoBehaviour constructor or field initializer; call it in Awake or Start")
+            : generator;
+
+        public static int Range(int min, int max) => max <= min ? min : Generator.Next(min, max);
+        public static float Range(float min, float max) => min + (float)Generator.NextDouble() * (max - min);
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -53,7 +53,7 @@ namespace UnityEngine
             transform = (Transform)Attach(components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
             foreach (Type type in components.Where(t => t != typeof(RectTransform)))
             {
-                Attach((Component)Activator.CreateInstance(type));
+                Attach(EngineHost.Create(type));
             }
             EngineHost.objects.Add(this);
         }
@@ -71,7 +71,7 @@ namespace UnityEngine
 
         public void SetActive(bool value) => active = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());
+        public T AddComponent<T>() where T : Component, new() => (T)Attach(EngineHost.Create(typeof(T)));
 
         public static GameObject FindWithTag(string tag) =>
             EngineHost.objects.FirstOrDefault(o => o.tag == tag && o.inScene && o.activeInHierarchy);
