@@ -141,15 +141,13 @@ namespace UnityEngine
                 }
             }
             destroyQueue.Clear();
+            List<MonoBehaviour> live = Live<MonoBehaviour>();
             foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
             {
                 Event.current.type = type;
-                foreach (MonoBehaviour b in Live<MonoBehaviour>())
+                foreach (MonoBehaviour b in live.Where(b => Ticks(b) && b.started))
                 {
-                    if (Ticks(b) && b.started)
-                    {
-                        Send(b, "OnGUI");
-                    }
+                    Send(b, "OnGUI");
                 }
             }
             Resume(true);
