@@ -600,25 +600,19 @@ public class Player_Control : MonoBehaviour {
 					Destroy(coll.gameObject);
 					
 					if (Manager.GetComponent<Level_Manager>().upgradePointsX2) {
-						int to, tx;
-						to = 28; tx = 32;
-						int nudick = Random.Range(to, tx);
-						Manager.GetComponent<Level_Manager>().score += nudick;
-						tempScore = nudick;
+						int points = Random.Range(28, 32);
+						Manager.GetComponent<Level_Manager>().score += points;
+						tempScore = points;
 					}
 					else if (Manager.GetComponent<Level_Manager>().upgradeMoneyX2) {
-						int to, tx;
-						to = 55; tx = 75;
-						int nudick = Random.Range(to, tx);
-						Manager.GetComponent<Level_Manager>().score += nudick;
-						tempScore = nudick;
+						int points = Random.Range(55, 75);
+						Manager.GetComponent<Level_Manager>().score += points;
+						tempScore = points;
 					}
 					else{
-						int to, tx;
-						to = 13; tx = 25;
-						int nudick = Random.Range(to, tx);
-						Manager.GetComponent<Level_Manager>().score += nudick;
-						tempScore = nudick;
+						int points = Random.Range(13, 25);
+						Manager.GetComponent<Level_Manager>().score += points;
+						tempScore = points;
 					}
 				}
 			}
@@ -626,11 +620,9 @@ public class Player_Control : MonoBehaviour {
 				if (coll.transform.name != "working01(Clone)"){
 					GameObject instantiatedObject = Instantiate(Manager.GetComponent<Level_Manager>().Contamination, new Vector3 (coll.transform.position.x, coll.transform.position.y + 0.3f, coll.transform.position.z), coll.transform.rotation) as GameObject;
 					instantiatedObject.transform.parent = coll.gameObject.transform;
-					int to, tx;
-					to = 28; tx = 32;
-					int nudick = Random.Range(to, tx);
-					Manager.GetComponent<Level_Manager>().score += nudick;
-					tempScore = nudick;
+					int points = Random.Range(28, 32);
+					Manager.GetComponent<Level_Manager>().score += points;
+					tempScore = points;
 				}
 				if (coll.transform.gameObject.name == "Policay(Clone)") {
 					Manager.GetComponent<Level_Manager>().colZombieFromPolicay += 1;
