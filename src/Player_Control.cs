@@ -65,7 +65,7 @@ public class Player_Control : MonoBehaviour {
 	private bool inhibition;
 	private bool bump;
 	private float aiVelY;	
-	private int DU;
+	private int bumpDirection;
 
 	//temp Y position
 	private float tempY;
@@ -113,7 +113,7 @@ public class Player_Control : MonoBehaviour {
 	
 	//get score for text
 	private int tempScore;
-	private float al = 1f;
+	private float alpha = 1f;
 	
 	//timeScore for humans and style text
 	private float timeScoreA = 3f;
@@ -220,10 +220,10 @@ public class Player_Control : MonoBehaviour {
 		
 		if (bump == true) {
 			aiVelY -= aiAccel;
-			if (DU == 0) {
+			if (bumpDirection == 0) {
 				transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - (aiVelY * Time.deltaTime), gameObject.transform.position.z);
 			}
-			if (DU == 1){
+			if (bumpDirection == 1){
 				transform.position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + (aiVelY * Time.deltaTime), gameObject.transform.position.z);
 			}
 			if (aiVelY <= 0f) {
@@ -341,10 +341,10 @@ public class Player_Control : MonoBehaviour {
 			//hulk smoke
 			timeSmoke -= 1 * Time.deltaTime;
 			if (timeSmoke <= 0){
-				int SMOKE1 = Random.Range(0, 3);
-				int SMOKE2 = Random.Range(3, 6);
-				Instantiate(smokeHulk[SMOKE1], new Vector3(transform.position.x + Random.Range(0.1f, 0.2f), transform.position.y - Random.Range(0.4f, 0.5f), transform.position.z), transform.rotation);
-				Instantiate(smokeHulk[SMOKE2-3], new Vector3(transform.position.x + Random.Range(0.1f, 0.2f), transform.position.y - Random.Range(0.25f, 0.35f), transform.position.z), transform.rotation);
+				int smoke1 = Random.Range(0, 3);
+				int smoke2 = Random.Range(0, 3);
+				Instantiate(smokeHulk[smoke1], new Vector3(transform.position.x + Random.Range(0.1f, 0.2f), transform.position.y - Random.Range(0.4f, 0.5f), transform.position.z), transform.rotation);
+				Instantiate(smokeHulk[smoke2], new Vector3(transform.position.x + Random.Range(0.1f, 0.2f), transform.position.y - Random.Range(0.25f, 0.35f), transform.position.z), transform.rotation);
 				timeSmoke = 0.1f;
 			}
 		}
@@ -554,8 +554,8 @@ public class Player_Control : MonoBehaviour {
 			//position human
 			tempPosHumans = coll.transform.position;
 			
-			int inThat = Random.Range(0, 100);
-			if (inThat <= 60) {
+			int chance = Random.Range(0, 100);
+			if (chance <= 60) {
 				Manager.GetComponent<Level_Manager>().colHumans += 1;
 				
 				if (coll.transform.gameObject.name == "Gray_Man(Clone)" || coll.transform.gameObject.name == "Lawyer(Clone)" || coll.transform.gameObject.name == "Policay(Clone)" || coll.transform.gameObject.name == "working01(Clone)") {
@@ -717,7 +717,7 @@ public class Player_Control : MonoBehaviour {
 		//world collider for gosha
 		if (coll.transform.gameObject.tag == "ColliderDown") {
 			if (deadRink == false && timeImmortal == false && Gosha_Hulk == false && superAccelerator == false) {
-				DU = 0;
+				bumpDirection = 0;
 				bump = true;
 				aiVelY = 1;
 				inhibition = true;
@@ -731,7 +731,7 @@ public class Player_Control : MonoBehaviour {
 		
 		if (coll.transform.gameObject.tag == "ColliderUp") {
 			if (deadRink == false && timeImmortal == false && Gosha_Hulk == false && superAccelerator == false) {
-				DU = 1;
+				bumpDirection = 1;
 				bump = true;
 				aiVelY = 1;
 				inhibition = true;
@@ -748,7 +748,7 @@ public class Player_Control : MonoBehaviour {
 			//score conus
 			Manager.GetComponent<Level_Manager>().colConus += 1;
 			
-			DU = Random.Range(0, 2);
+			bumpDirection = Random.Range(0, 2);
 			//bump mechanics
 			if (Gosha_Hulk == false){
 				bump = true;
@@ -773,7 +773,7 @@ public class Player_Control : MonoBehaviour {
 		}
 		
 		if (coll.transform.gameObject.tag == "Products" && timeImmortal == false && deadRink == false && superAccelerator == false){
-			DU = Random.Range(0, 2);
+			bumpDirection = Random.Range(0, 2);
 			if (Gosha_Hulk == false){
 				bump = true;
 			}
@@ -815,21 +815,20 @@ public class Player_Control : MonoBehaviour {
 		if (humA && Event.current.type == EventType.Repaint) {
 			timeScoreA -= 1 * Time.deltaTime;
 			
-			Vector3 tempo;
+			Vector3 screenPos;
 			if (timeScoreA >= 0){
-				tempo = Camera.main.WorldToScreenPoint (tempPosHumans);
+				screenPos = Camera.main.WorldToScreenPoint (tempPosHumans);
 				currentPosText += 50 * Time.deltaTime;
 				
-				al -= 0.6f * Time.deltaTime;
-				guiStyle.normal.textColor = new Color (1f, 1f, 1f, al);
+				alpha -= 0.6f * Time.deltaTime;
+				guiStyle.normal.textColor = new Color (1f, 1f, 1f, alpha);
 				
-				GUI.Label (new Rect (tempo.x, Screen.height - tempo.y - currentPosText, 300, 100), tempScore.ToString(), guiStyle);
+				GUI.Label (new Rect (screenPos.x, Screen.height - screenPos.y - currentPosText, 300, 100), tempScore.ToString(), guiStyle);
 			}
 			else{
 				humA = false;
 				currentPosText = 80f;
-				al = 2f;
-				tempo = Vector3.zero;
+				alpha = 2f;
 				timeScoreA = 3f;
 			}
 		}
