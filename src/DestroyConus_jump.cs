@@ -48,10 +48,6 @@ public class DestroyConus_jump : MonoBehaviour
             {
                 aiVelY = GameObject.FindWithTag("Player").GetComponent<Player_Control>().Gosha_speed * i;
             }
-            else
-            {
-                aiVelY = aiVelY;
-            }
         }
         if (GameObject.FindWithTag("Player") != null)
         {

@@ -19,8 +19,8 @@ public class GenerateOrder : MonoBehaviour
         // Objects higher on screen draw behind lower ones. A screen y of 300 gives sortingOrder
         // -300. Uses point when it is assigned, otherwise this object's position.
         if (point != null)
-            GetComponent<Renderer>().sortingOrder = -(int)(Camera.main.WorldToScreenPoint(point.position).y * 1);
+            GetComponent<Renderer>().sortingOrder = -(int)(Camera.main.WorldToScreenPoint(point.position).y);
         else
-            GetComponent<Renderer>().sortingOrder = -(int)(Camera.main.WorldToScreenPoint(transform.position).y * 1);
+            GetComponent<Renderer>().sortingOrder = -(int)(Camera.main.WorldToScreenPoint(transform.position).y);
     }
 }

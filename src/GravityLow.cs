@@ -54,10 +54,6 @@ public class GravityLow : MonoBehaviour
             {
                 aiVelY = GameObject.FindWithTag("Player").GetComponent<Player_Control>().Gosha_speed * i;
             }
-            else
-            {
-                aiVelY = aiVelY;
-            }
         }
 
        
