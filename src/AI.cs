@@ -18,7 +18,7 @@ public class AI : MonoBehaviour {
 	public bool gun;
 	public GameObject bullet;
 	public GameObject bullet_A;
-	private GameObject bullet_a;
+	private GameObject bullet_A_clone;
 	private float timeGun=2.0f;
 	private int zombie_type=0;
 	private float posY;
@@ -91,13 +91,13 @@ public class AI : MonoBehaviour {
 			{
 				Instantiate(bullet,new Vector3(this.gameObject.transform.position.x,this.gameObject.transform.position.y+0.2f,this.gameObject.transform.position.z),bullet.transform.rotation);
 
-				bullet_a = (GameObject)Instantiate(bullet_A,new Vector3(this.gameObject.transform.position.x-0.45f,this.gameObject.transform.position.y+0.3f,this.gameObject.transform.position.z),bullet_A.transform.rotation);
+				bullet_A_clone = (GameObject)Instantiate(bullet_A,new Vector3(this.gameObject.transform.position.x-0.45f,this.gameObject.transform.position.y+0.3f,this.gameObject.transform.position.z),bullet_A.transform.rotation);
 
 				timeGun=2.0f;
 			}
 
-			if(bullet_a!=null &&  bullet_a.GetComponent<Renderer>().isVisible)
-			   bullet_a.transform.Translate(Vector3.right * Speed * Time.deltaTime);
+			if(bullet_A_clone!=null &&  bullet_A_clone.GetComponent<Renderer>().isVisible)
+			   bullet_A_clone.transform.Translate(Vector3.right * Speed * Time.deltaTime);
 		}
 
 		//самостоятельный вертик. бег человека

@@ -7,7 +7,7 @@ public class Block_drop : MonoBehaviour
 {
     private float temp_positionY;   // Позиция по оси У
     private float VelX; // Переменная задающая скорость по Х
-    private float tt = 0f;
+    private float VelY = 0f;
     private float aiAccel = 0.1f;  // Ускорение взлета мяса
 
     /// <summary>
@@ -21,7 +21,7 @@ public class Block_drop : MonoBehaviour
             gameObject.GetComponent<Collider2D>().isTrigger = true;
         }
         VelX = GameObject.FindWithTag("Player").GetComponent<Player_Control>().Gosha_speed * 0.5f;
-        tt = Random.Range(-0.5f, 0.5f);
+        VelY = Random.Range(-0.5f, 0.5f);
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public class Block_drop : MonoBehaviour
         VelX = VelX - aiAccel;
         if (transform.position.x <= transform.position.x + VelX)
         {
-            transform.position = new Vector3(transform.position.x + VelX * Time.deltaTime, transform.position.y + tt * Time.deltaTime, transform.position.z);   // Полет жиры в начале(видимое) 
+            transform.position = new Vector3(transform.position.x + VelX * Time.deltaTime, transform.position.y + VelY * Time.deltaTime, transform.position.z);   // Полет жиры в начале(видимое) 
         }
     }
 

@@ -17,8 +17,8 @@ public class CanvasHelper : MonoBehaviour
     {
         float ethalon = (Screen.orientation == ScreenOrientation.LandscapeLeft) ? ETHALON_2x3_LANDSCAPE : ETHALON_2x3_PORTRAIT;
         Camera cam = canvas.worldCamera;
-        RectTransform transform = canvas.transform as RectTransform;
-        Vector2 delta = transform.sizeDelta;
+        RectTransform canvasTransform = canvas.transform as RectTransform;
+        Vector2 delta = canvasTransform.sizeDelta;
         if (Screen.orientation == ScreenOrientation.LandscapeLeft)
         {
             delta.x *= cam.aspect / ethalon;
@@ -27,6 +27,6 @@ public class CanvasHelper : MonoBehaviour
         {
             delta.y *= cam.aspect / ethalon;
         }
-        transform.sizeDelta = delta;
+        canvasTransform.sizeDelta = delta;
     }
 }

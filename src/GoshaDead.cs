@@ -13,7 +13,7 @@ public class GoshaDead : MonoBehaviour
 
     private float tempY;
 
-    private GameObject gosha;
+    private GameObject deadGosha;
 
     // Use this for initialization
     void Start()
@@ -24,7 +24,7 @@ public class GoshaDead : MonoBehaviour
         // The starting height acts as the floor. Dropping below it ends the fall.
         tempY = transform.position.y;
 
-        gosha = GameObject.FindWithTag("Dead");
+        deadGosha = GameObject.FindWithTag("Dead");
     }
 
     // Update is called once per frame
@@ -52,7 +52,7 @@ public class GoshaDead : MonoBehaviour
             // On landing, blood spawns above and the corpse below. This object is then
             // deactivated, not destroyed.
             Instantiate(GetComponent<Player_Control>().blood2, new Vector3(transform.position.x, transform.position.y+0.2f, transform.position.z), GetComponent<Player_Control>().blood2.transform.rotation);
-            Instantiate(gosha, new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z), gosha.transform.rotation);
+            Instantiate(deadGosha, new Vector3(transform.position.x, transform.position.y - 0.2f, transform.position.z), deadGosha.transform.rotation);
 
             gameObject.SetActive(false);
         }

@@ -82,10 +82,10 @@ public class MainMenu : MonoBehaviour {
         }
         else 
         {
-            int isSound = PlayerPrefs.GetInt("music");
+            int isMusic = PlayerPrefs.GetInt("music");
 
             // Any stored value other than 1 counts as off.
-            if (isSound == 1)
+            if (isMusic == 1)
             {
                 mus = true;
             }
